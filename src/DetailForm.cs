@@ -370,10 +370,10 @@ namespace CalraNia
                     }
                 }
 
-                // The whole list replaces the previous one, and refreshSuccessful tells
+                // The mp3 entries replace the previous list, and refreshSuccessful tells
                 // synchronous callers whether this attempt succeeded. On failure, songArray and
                 // gotSongArray keep their earlier values.
-                songArray = jsonStringArray;
+                songArray = mp3StringArray;
                 gotSongArray = true;
                 refreshSuccessful = true;
 
