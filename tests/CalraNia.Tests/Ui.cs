@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
-using CalraNia;
 using Microsoft.Win32;
 
 namespace CalraNia.Tests {
