@@ -215,6 +215,7 @@ namespace CalraNia
                     playing = false;
                     gotSongArray = false;
                     songArray = null;
+                    currentSongIndex = 0;
                     albumPicBox.Image = Properties.Resources.logo1;
                     ((FloatForm)Owner).setNotifyIconText("Altevio 音乐汇聚");
                     progressBar.Value = 0;
@@ -347,6 +348,7 @@ namespace CalraNia
 
         private void getSongArray() //获取服务器歌曲数组
         {
+            HttpWebResponse musicListResp = null;
             try
             {
                 Uri url = new Uri(kDomain + kMusicListAPI);
@@ -355,7 +357,7 @@ namespace CalraNia
                 musicListReq.Timeout = kTimeOut;
                 musicListReq.Method = "GET";
 
-                HttpWebResponse musicListResp = musicListReq.GetResponse() as HttpWebResponse;
+                musicListResp = musicListReq.GetResponse() as HttpWebResponse;
                 Stream stream = musicListResp.GetResponseStream();
                 StreamReader reader = new StreamReader(stream, Encoding.UTF8);
                 String respString = reader.ReadToEnd();
@@ -384,6 +386,12 @@ namespace CalraNia
             }
             catch
             {
+                // A reply that is no JSON array, or a read that fails midway, still releases the
+                // response.
+                if (musicListResp != null)
+                {
+                    musicListResp.Close();
+                }
                 refreshSuccessful = false;
             }
         }
@@ -444,8 +452,12 @@ namespace CalraNia
 
                 HttpWebResponse albumPicResp = albumPicReq.GetResponse() as HttpWebResponse;
                 Stream stream = albumPicResp.GetResponseStream();
-                Image albumPic = Image.FromStream(stream);
-                albumPicBox.Image = albumPic;
+                // The image keeps reading its stream, so it gets a copy that outlives the response.
+                MemoryStream albumPicStream = new MemoryStream();
+                stream.CopyTo(albumPicStream);
+                Image albumPic = Image.FromStream(albumPicStream);
+                // The picture box is set on its own thread.
+                albumPicBox.Invoke(new Action(() => albumPicBox.Image = albumPic));
 
                 albumPicReq.Abort();
                 albumPicReq = null;
@@ -499,6 +511,7 @@ namespace CalraNia
                         playing = false;
                         gotSongArray = false;
                         songArray = null;
+                        currentSongIndex = 0;
                         albumPicBox.Image = Properties.Resources.logo1;
                         ((FloatForm)Owner).setNotifyIconText("Altevio 音乐汇聚");
                         progressBar.Value = 0;

@@ -238,7 +238,11 @@ namespace CalraNia {
         private void FloatForm_MouseMove(object sender, MouseEventArgs e) {
             // 拖动窗口
             if (mousePressingLeft) {
-                floatFormMoved = true;
+                // A move event that comes after the press with the cursor still on the pressed
+                // point is no drag.
+                if (e.X != -mouseLocation.X || e.Y != -mouseLocation.Y) {
+                    floatFormMoved = true;
+                }
                 handleMouseDrag();
                 // Keeps the panel attached while dragging.
                 setDetailFormLoca();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -54,6 +55,9 @@ namespace CalraNia.Tests {
         [Fact]
         public void AClickOnTheAlbumPicturePlaysTheFirstSongAndTheNextClickPausesIt() {
             using (Service service = new Service()) {
+                using (Bitmap cover = new Bitmap(3, 3)) {
+                    cover.Save(Path.Combine(service.Folder, "media", "dawn.png"), ImageFormat.Png);
+                }
                 Ui.Run((floatForm, detailForm) => {
                     List<string> states = new List<string>();
                     clickAlbumPicture(detailForm);
@@ -69,6 +73,7 @@ namespace CalraNia.Tests {
                     Assert.Equal("示例乐队", text(detailForm, "artistLabel"));
                     Assert.Equal("样例专辑", text(detailForm, "albumLabel"));
                     Assert.Equal("当前歌曲：晨光 - 示例乐队", trayText(floatForm));
+                    Ui.WaitFor(() => Ui.Get<PictureBox>(detailForm, "albumPicBox").Image.Width == 3);
                     Ui.WaitFor(() => service.Log.Contains("plays of " + dawnHash + ": 1"));
 
                     clickAlbumPicture(detailForm);
@@ -157,9 +162,10 @@ namespace CalraNia.Tests {
 
         [Fact]
         public void AFailedFetchAtTheLastSongReturnsToClickToPlay() {
-            using (new Service(catalog: catalog("晨光"))) {
+            using (new Service(catalog: catalog("晨光", "河流"))) {
                 Ui.Run((floatForm, detailForm) => {
                     playFirstSong(detailForm);
+                    clickPanelButton(detailForm, "nextButton");
                     Service.NothingAnswers();
                     Assert.Equal("无法连接，请检查您的网络连接。", Ui.Answer(DialogResult.OK, () => clickPanelButton(detailForm, "nextButton")));
                     Assert.Equal("无法连接", text(detailForm, "stateLabel"));
@@ -169,6 +175,12 @@ namespace CalraNia.Tests {
                     Assert.Equal("Altevio 音乐汇聚", trayText(floatForm));
                     Assert.Equal("", Ui.Get<AxWindowsMediaPlayer>(detailForm, "wmp").URL);
                     Assert.False(Ui.Get<Timer>(detailForm, "checkWmpStateTimer").Enabled);
+
+                    // Once the service answers again, play starts from the first song.
+                    using (new Service(catalog: catalog("晨光", "河流"))) {
+                        playFirstSong(detailForm);
+                        Assert.Equal("晨光", text(detailForm, "songNameLabel"));
+                    }
                 });
             }
         }

@@ -21,7 +21,12 @@ namespace CalraNia.Tests {
         [Fact]
         public void AClickTogglesThePanelAndADragMovesBothWithoutToggling() {
             Ui.Run((floatForm, detailForm) => {
+                // A move event can come once after the press with the cursor still on the
+                // pressed point.
+                Cursor.Position = floatForm.Location + new Size(20, 15);
+                Ui.WaitFor(() => Control.MousePosition == floatForm.Location + new Size(20, 15));
                 Ui.Mouse(floatForm, "MouseDown", 20, 15);
+                Ui.Mouse(floatForm, "MouseMove", 20, 15);
                 Ui.Mouse(floatForm, "MouseUp", 20, 15);
                 Ui.WaitFor(() => !detailForm.Visible);
                 Assert.Equal(DetailForm.FormState.hiding, detailForm.detailFormState);
@@ -33,7 +38,7 @@ namespace CalraNia.Tests {
                 Ui.Mouse(floatForm, "MouseDown", 20, 15);
                 Cursor.Position = new Point(500, 300);
                 Ui.WaitFor(() => Control.MousePosition == new Point(500, 300));
-                Ui.Mouse(floatForm, "MouseMove", 20, 15);
+                Ui.Mouse(floatForm, "MouseMove", 500 - floatForm.Left, 300 - floatForm.Top);
                 Ui.Mouse(floatForm, "MouseUp", 20, 15);
                 Assert.Equal(new Point(480, 285), floatForm.Location);
                 Assert.Equal(new Point(408, 350), detailForm.Location);
