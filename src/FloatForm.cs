@@ -402,7 +402,7 @@ namespace CalraNia {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FloatForm));
             this.rightClickMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.menuAbout = new System.Windows.Forms.ToolStripMenuItem();
-            this.updareToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuCheckUpdate = new System.Windows.Forms.ToolStripMenuItem();
             this.menuWebsite = new System.Windows.Forms.ToolStripMenuItem();
             this.menuHideShow = new System.Windows.Forms.ToolStripMenuItem();
             this.menuPlayControls = new System.Windows.Forms.ToolStripMenuItem();
@@ -424,7 +424,7 @@ namespace CalraNia {
             this.rightClickMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuAbout,
             this.menuWebsite,
-            this.updareToolStripMenuItem,
+            this.menuCheckUpdate,
             this.menuHideShow,
             this.menuPlayControls,
             this.menuOptions,
@@ -440,12 +440,12 @@ namespace CalraNia {
             this.menuAbout.Text = "关于";
             this.menuAbout.Click += new System.EventHandler(this.menuAbout_Click);
             // 
-            // updareToolStripMenuItem
+            // menuCheckUpdate
             // 
-            this.updareToolStripMenuItem.Name = "updareToolStripMenuItem";
-            this.updareToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.updareToolStripMenuItem.Text = "检查更新";
-            this.updareToolStripMenuItem.Click += new System.EventHandler(this.menuCheckUpdate_Click);
+            this.menuCheckUpdate.Name = "menuCheckUpdate";
+            this.menuCheckUpdate.Size = new System.Drawing.Size(152, 22);
+            this.menuCheckUpdate.Text = "检查更新";
+            this.menuCheckUpdate.Click += new System.EventHandler(this.menuCheckUpdate_Click);
             // 
             // menuWebsite
             // 
@@ -584,6 +584,6 @@ namespace CalraNia {
         private System.Windows.Forms.ToolStripMenuItem menuPrevious;
         private System.Windows.Forms.ToolStripMenuItem menuNext;
         private System.Windows.Forms.ToolStripMenuItem menuRefresh;
-        private System.Windows.Forms.ToolStripMenuItem updareToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem menuCheckUpdate;
     }
 }

@@ -126,13 +126,13 @@ namespace CalraNia.Tests {
         public void CheckForUpdatesTellsUpToDateANewVersionOrAFailure() {
             Ui.Run((floatForm, detailForm) => {
                 using (new Service(latestVersion: 5)) {
-                    Assert.Equal("当前版本已经是最新版本。", Ui.Answer(DialogResult.OK, () => Ui.Click(floatForm, "updareToolStripMenuItem")));
+                    Assert.Equal("当前版本已经是最新版本。", Ui.Answer(DialogResult.OK, () => Ui.Click(floatForm, "menuCheckUpdate")));
                 }
                 using (new Service(latestVersion: 6)) {
-                    string text = Ui.Answer(DialogResult.Cancel, () => Ui.Click(floatForm, "updareToolStripMenuItem"));
+                    string text = Ui.Answer(DialogResult.Cancel, () => Ui.Click(floatForm, "menuCheckUpdate"));
                     Assert.StartsWith("检查到新版本：1.1\n\n新特性：\n新的播放列表与更快的缓冲。\n\n", text);
                 }
-                Assert.Equal("检查更新失败，请检查您的网络设置。", Ui.Answer(DialogResult.OK, () => Ui.Click(floatForm, "updareToolStripMenuItem")));
+                Assert.Equal("检查更新失败，请检查您的网络设置。", Ui.Answer(DialogResult.OK, () => Ui.Click(floatForm, "menuCheckUpdate")));
             });
         }
 
