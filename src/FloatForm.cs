@@ -341,15 +341,15 @@ namespace CalraNia {
         private void checkUpdate() {
             try {
                 Uri uri = new Uri(kDomain + string.Format(kCheckUpdateAPI, currentVersion));
-                HttpWebRequest requestor = WebRequest.Create(uri) as HttpWebRequest;
+                HttpWebRequest request = WebRequest.Create(uri) as HttpWebRequest;
                 // not reuse.
-                requestor.KeepAlive = false;
-                requestor.Timeout = 10000;
-                requestor.Method = "GET";
+                request.KeepAlive = false;
+                request.Timeout = 10000;
+                request.Method = "GET";
 
-                HttpWebResponse responsor = requestor.GetResponse() as HttpWebResponse;
+                HttpWebResponse response = request.GetResponse() as HttpWebResponse;
 
-                Stream s = responsor.GetResponseStream();
+                Stream s = response.GetResponseStream();
                 StreamReader sr = new StreamReader(s, Encoding.UTF8);
 
                 string jsonString = sr.ReadToEnd();
@@ -377,11 +377,11 @@ namespace CalraNia {
                 }
 
                 // release resource.
-                requestor.Abort();
-                requestor = null;
+                request.Abort();
+                request = null;
 
-                responsor.Close();
-                responsor = null;
+                response.Close();
+                response = null;
 
             } catch {
                 // Every exception, not just network errors, lands here.
