@@ -106,13 +106,12 @@ namespace CalraNia {
         /// </summary>
         private bool hasSetStartup() {
             bool isSet = false;
-            string[] currentKey;
             RegistryKey rk = Registry.CurrentUser.OpenSubKey(kRegeditPath, true);
-            currentKey = rk.GetValueNames();
+            string[] valueNames = rk.GetValueNames();
             rk.Close();
 
-            foreach (string t in currentKey) {
-                if (t == kRegeditKey) {
+            foreach (string valueName in valueNames) {
+                if (valueName == kRegeditKey) {
                     isSet = true;
                     break;
                 }
