@@ -361,21 +361,21 @@ namespace CalraNia
                 Stream stream = musicListResp.GetResponseStream();
                 StreamReader reader = new StreamReader(stream, Encoding.UTF8);
                 String respString = reader.ReadToEnd();
-                JArray jsonStringArray = (JArray)JsonConvert.DeserializeObject(respString);
+                JArray songs = (JArray)JsonConvert.DeserializeObject(respString);
 
-                JArray mp3StringArray = new JArray();
-                foreach (JToken array in jsonStringArray)
+                JArray mp3Songs = new JArray();
+                foreach (JToken song in songs)
                 {
-                    if ((String)array[kTypeKey] == "mp3")
+                    if ((String)song[kTypeKey] == "mp3")
                     {
-                        mp3StringArray.Insert(mp3StringArray.Count, array);
+                        mp3Songs.Add(song);
                     }
                 }
 
                 // The mp3 entries replace the previous list, and refreshSuccessful tells
                 // synchronous callers whether this attempt succeeded. On failure, songArray and
                 // gotSongArray keep their earlier values.
-                songArray = mp3StringArray;
+                songArray = mp3Songs;
                 gotSongArray = true;
                 refreshSuccessful = true;
 
