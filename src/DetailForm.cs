@@ -540,7 +540,7 @@ namespace CalraNia
 
             notifyString = "当前歌曲：" + (String)songArray[currentSongIndex][kNameKey];
             // The " - artist" suffix is added only when the artist field is non-empty.
-            String artistString = (((String)songArray[currentSongIndex][kArtistKey])) == "" ? "" : (" - " + (String)songArray[currentSongIndex][kArtistKey]);
+            String artistString = (String)songArray[currentSongIndex][kArtistKey] == "" ? "" : (" - " + (String)songArray[currentSongIndex][kArtistKey]);
             // The tray text is kept under 64 characters, because NotifyIcon.Text in .NET Framework
             // rejects longer strings. A long title is first cut at its first opening bracket,
             // dropping bracketed suffixes.
