@@ -598,11 +598,11 @@ namespace CalraNia
                 Stream stream = onlineCountResp.GetResponseStream();
                 StreamReader reader = new StreamReader(stream, Encoding.UTF8);
                 String respString = reader.ReadToEnd();
-                JObject jsonString = (JObject)JsonConvert.DeserializeObject(respString);
+                JObject onlineCountDic = (JObject)JsonConvert.DeserializeObject(respString);
                 // The server gives the reporting period in seconds, which is converted to
                 // milliseconds for the timer. For example, a time of 60 gives 60000.
-                onlineCountInterval = ((int)jsonString[kTimeKey]) * 1000;
-                onlineCountKey = (String)jsonString[kKeyKey];
+                onlineCountInterval = ((int)onlineCountDic[kTimeKey]) * 1000;
+                onlineCountKey = (String)onlineCountDic[kKeyKey];
 
                 onlineCountReq.Abort();
                 onlineCountReq = null;
