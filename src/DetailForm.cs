@@ -455,6 +455,7 @@ namespace CalraNia
                 // The image keeps reading its stream, so it gets a copy that outlives the response.
                 MemoryStream albumPicStream = new MemoryStream();
                 stream.CopyTo(albumPicStream);
+                albumPicStream.Position = 0;
                 Image albumPic = Image.FromStream(albumPicStream);
                 // The picture box is set on its own thread.
                 albumPicBox.Invoke(new Action(() => albumPicBox.Image = albumPic));
